@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene type for popups, adding nothing to MScene.
+/// </summary>
+public class MPopup : MScene {
+}
