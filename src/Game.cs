@@ -62,6 +62,7 @@ public class Game : MScene
 	}
 
 	public void HidePause() {
+		getButton("PauseBtn").collider2D.enabled = true;
 		MApplication.instance.pause = false;
 		pause.active = false;
 	}
@@ -130,7 +131,7 @@ public class Game : MScene
 		{
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
 			// Unlocks the next level after any completed run, even with zero stars.
-			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 1;
+			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 2;
 		}
 	}
 	}

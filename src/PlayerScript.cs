@@ -89,6 +89,15 @@ public class PlayerScript : MonoBehaviour {
 		}
 	}
 
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		if(other.tag=="Bonus")
+		{
+			Camera.main.GetComponent<Game>().recountScore(1);
+			Destroy(other.gameObject);
+		}
+	}
+
 	void delayFinish()
 	{
 		Camera.main.GetComponent<Game>().Complete(false,0);

@@ -1,0 +1,7 @@
+/// <summary>
+/// Text label.
+/// </summary>
+public class MLabel : MUIComponent
+{
+	public string text = "";
+}
