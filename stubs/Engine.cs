@@ -346,9 +346,10 @@ namespace UnityEngine
 		// Moves bodies by their velocity; colliders that begin to overlap get the enter messages.
 		static void Physics()
 		{
-			foreach (Rigidbody2D r in objects.Where(o => o.active).Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null))
+			List<GameObject> live = objects.Where(o => o.active).ToList();
+			foreach (Rigidbody2D r in live.Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null))
 				r.transform.position = r.transform.position + new Vector3(r.velocity.x, r.velocity.y, 0) * Time.deltaTime;
-			List<Collider2D> all = objects.Where(o => o.active).SelectMany(o => o.parts.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+			List<Collider2D> all = live.SelectMany(o => o.parts.OfType<Collider2D>()).Where(c => c.enabled).ToList();
 			List<bool> moving = all.Select(c => c.rigidbody2D != null).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
