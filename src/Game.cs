@@ -36,7 +36,7 @@ public class Game : MScene
 		// Level 0 places 10 random segments 20 units apart from x = 10; each level adds 5.
 		for(int i=0;i<10+MApplication.instance.currentLevel*5;i++)
 		{
-			Instantiate(terrains[Random.Range(0,terrains.Length)], new Vector3(10+i*20,-28,0), new Quaternion(0,0,0,0));
+			Instantiate(terrains[Random.Range(0,terrains.Length)], new Vector3(10+i*20,-28,0), Quaternion.identity);
 		}
 		// The finish house goes at the first slot after the last segment, x = 210 at level 0.
 		finishHome.transform.position = new Vector3(10+(10+MApplication.instance.currentLevel*5)*20,-28,0);

@@ -72,7 +72,7 @@ public class Levels : MScene
 				GameObject tile1 = btns[y * cols + x];
 				MButton b = tile1.GetComponent(typeof(MButton)) as MButton;
 				b.x = MApplication.instance.worldViewArea.x + xMul * (x + 0.5f);
-				b.y = MApplication.instance.worldViewArea.yMax - buttonsOffsetY - yMul * (y + 0.5f);
+				b.y = MApplication.instance.worldViewArea.yMax - buttonsOffsetY - yMul * (y + 0.5f) + 0.1f;
 			}
 	}
 

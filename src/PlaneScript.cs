@@ -18,7 +18,7 @@ public class PlaneScript : MonoBehaviour {
 			GameObject bubble;
 			if(!isBox)
 			{
-				bubble = Instantiate(boom, this.transform.position,  new Quaternion (0, 0, 0, 0)) as GameObject;
+				bubble = Instantiate(boom, this.transform.position,  Quaternion.identity) as GameObject;
 				bubble.GetComponent<MyCfxScrip>().play();
 				Destroy(bubble, 3);
 				Destroy(gameObject);
@@ -33,7 +33,7 @@ public class PlaneScript : MonoBehaviour {
 			GameObject bubble;
 			if(!isBox)
 			{
-				bubble = Instantiate(boom, this.transform.position,  new Quaternion (0, 0, 0, 0)) as GameObject;
+				bubble = Instantiate(boom, this.transform.position,  Quaternion.identity) as GameObject;
 				bubble.GetComponent<MyCfxScrip>().play();
 				Destroy(bubble, 3);
 				Destroy(gameObject);
