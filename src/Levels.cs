@@ -35,7 +35,7 @@ public class Levels : MScene
 				float tX = MApplication.instance.worldViewArea.x + xMul * (x + 0.5f);
 				float tY = MApplication.instance.worldViewArea.yMax - buttonsOffsetY - yMul * (y + 0.5f) + 0.1f;
 				GameObject tile1 = Instantiate(tile, new Vector3(tX, tY, 0), Quaternion.identity) as GameObject;
-				MLevelButton b = tile1.GetComponent(typeof(MLevelButton)) as MLevelButton;
+				MLevelButton b = tile1.GetComponent<MLevelButton>();
 				b.scaleX*= GameObject.Find("Back").GetComponent<MSprite>().scaleX*0.8f;
 				b.scaleY*= GameObject.Find("Back").GetComponent<MSprite>().scaleY*0.8f;
 
@@ -51,7 +51,7 @@ public class Levels : MScene
 				}
 				else
 					b.enable = false;
-				tk2dTextMesh tfont = tile1.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh;
+				tk2dTextMesh tfont = tile1.GetComponentInChildren<tk2dTextMesh>();
 				tfont.text = (y * cols + x + 1).ToString();
 				btns.Add(tile1);
 			}
@@ -70,7 +70,7 @@ public class Levels : MScene
 			{
 				// Relies on btns holding all cols * raws buttons from showBtns.
 				GameObject tile1 = btns[y * cols + x];
-				MButton b = tile1.GetComponent(typeof(MButton)) as MButton;
+				MButton b = tile1.GetComponent<MButton>();
 				b.x = MApplication.instance.worldViewArea.x + xMul * (x + 0.5f);
 				b.y = MApplication.instance.worldViewArea.yMax - buttonsOffsetY - yMul * (y + 0.5f) + 0.1f;
 			}

@@ -25,7 +25,7 @@ public class MPause : MonoBehaviour {
 		replayBtn.renderer.sortingLayerName = "popup";
 		resumeBtn.renderer.sortingLayerName = "popup";
 		menuBtn.renderer.sortingLayerName = "popup";
-		MSprite backSprite = back.GetComponent(typeof(MSprite)) as MSprite;
+		MSprite backSprite = back.GetComponent<MSprite>();
 		backSprite.scaleX = backSprite.scaleY = 1.0f;
 		Vector3 pos = transform.position;
 		pos.x = 0;

@@ -83,9 +83,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : Component { return parts.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return parts.FirstOrDefault(type.IsInstanceOfType); }
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-		public Component GetComponentInChildren(Type type) { return Tree().Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null); }
+		public T GetComponentInChildren<T>() where T : Component { return Tree().Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null); }
 
 		public T GetComponentInParent<T>() where T : Component
 		{
