@@ -20,7 +20,6 @@ public class MyTerrainScript : MonoBehaviour {
 		myScrip.RandomizeTerrain();
 		myScrip.CreateTerrain();
 		myScrip.UpdateCollider();
-		Vector2[] vec =GetComponent<EdgeCollider2D>().points;
 		collider2D.enabled=true;
 	}
 	void Update () {

@@ -19,7 +19,7 @@ public class PlayerScript : MonoBehaviour {
 	private bool flagJump =false;
 	// Use this for initialization
 	void Start () {
-		speed = 4+MApplication.instance.currentLevel*1;
+		speed = 4+MApplication.instance.currentLevel;
 		// Cancelling first keeps an earlier timer from resetting the new pose early.
 		downBtn.onDown = delegate(MButton a)
 		{

@@ -22,7 +22,7 @@ public class TerrainRandomScript : MonoBehaviour {
 		myScrip.RndHillsCount = 20+MApplication.instance.currentLevel*10;
 		myScrip.TextureSize = myScrip.Width/2;
 		// Main and cap materials cycle through four, with the cap one step ahead of the main.
-		myScrip.MainMaterial = (Material)Resources.Load("MadTransporter/"+"Material"+((MApplication.instance.currentLevel)%4+1).ToString(),typeof(Material));
+		myScrip.MainMaterial = (Material)Resources.Load("MadTransporter/"+"Material"+(MApplication.instance.currentLevel%4+1).ToString(),typeof(Material));
 		myScrip.CapMaterial = (Material)Resources.Load("MadTransporter/"+"Material"+((MApplication.instance.currentLevel+1)%4+1).ToString(),typeof(Material));
 		myScrip.FixSides = true;
 		myScrip.LeftFixedPoint = 25;
@@ -30,11 +30,9 @@ public class TerrainRandomScript : MonoBehaviour {
 		myScrip.CreateTerrain();
 		myScrip.RandomizeTerrain();
 		Vector3 pos =GameObject.Find("startTerrain").transform.position;
-		TerrainEditor2D ter = GameObject.Find("startTerrain").GetComponent<TerrainEditor2D>();
 		this.gameObject.transform.position = new Vector3(10, -25, pos.z);
 		dicorateRange = 20;
 		myScrip.UpdateCollider();
-		Vector2[] vec =GetComponent<EdgeCollider2D>().points;
 
 		// The finish piece sits one terrain width right of this terrain, at the right fixed
 		// point's height.
