@@ -14,7 +14,7 @@ public class LabelResize : MonoBehaviour {
 		{
 			size = this.GetComponent<MLabel>().text.Length;
 			Vector3 pos = transform.position;
-			pos.x = 0.15f*size+transform.parent.transform.position.x+0.6f;
+			pos.x = 0.15f*size+transform.parent.position.x+0.6f;
 			transform.position = pos;
 		}
 	}
@@ -22,13 +22,13 @@ public class LabelResize : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Vector3 pos = transform.position;
-		pos.x = 0.15f*size+transform.parent.transform.position.x+0.6f;
+		pos.x = 0.15f*size+transform.parent.position.x+0.6f;
 		if (size != this.GetComponent<MLabel>().text.Length)
 		{
 			size = this.GetComponent<MLabel>().text.Length;
 			// Position is only written when the text length changes; parent movement alone does
 			// not move the label.
-			pos.x = 0.15f*size+transform.parent.transform.position.x+0.6f;
+			pos.x = 0.15f*size+transform.parent.position.x+0.6f;
 			transform.position = pos;
 		}
 	}
